@@ -338,7 +338,7 @@ public class guiskript : MonoBehaviour
 
     public void kampan()
     {
-        Application.LoadLevelAsync("1_Hradek");
+        Application.LoadLevelAsync(nazev[1]);
     }
 
     public void NextLevel()

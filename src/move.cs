@@ -135,7 +135,7 @@ public class move : MonoBehaviour {
             }
             // Lowers the follow camera bloom only in this scene, matching the standard camera
             // there.
-            if (SceneManager.GetActiveScene().name == "3_vesnice") { Kamera.GetComponent<UnityStandardAssets.ImageEffects.BloomOptimized>().intensity = 0.3f; } //na vesnici je pouze standardni kamera, ale bloom ma a vlastni asi 50intensity
+            if (SceneManager.GetActiveScene().name == "3_Village") { Kamera.GetComponent<UnityStandardAssets.ImageEffects.BloomOptimized>().intensity = 0.3f; } //na vesnici je pouze standardni kamera, ale bloom ma a vlastni asi 50intensity
             Kamera.SetActive(true);
         }
        else {
