@@ -83,6 +83,7 @@ public class guiskript : MonoBehaviour
         {
             CheckboxBloom.isOn = false;
             Bloom.enabled = false;
+            on = true;
         }
 
         levelUP = PlayerPrefs.GetInt("levelUP");
@@ -206,7 +207,7 @@ public class guiskript : MonoBehaviour
 
     public void BloomOnOff()
     {
-        // on starts as false, so the first click turns bloom off whatever the saved setting is.
+        // on is true while bloom is off, so each click turns it the other way.
         if (on)
         {
             PlayerPrefs.SetInt("Bloom", 1);
