@@ -10,6 +10,7 @@ public class explosionForce : MonoBehaviour
     public bool Timeoff;
     private Vector3 explosionPos;
     private Collider[] colliders;
+    private static AudioClip posledniZvuk;
 
     void Start()
     {
@@ -18,6 +19,15 @@ public class explosionForce : MonoBehaviour
         {
             // With Timeoff set, the explosion object is not destroyed on a timer.
             Destroy(gameObject, waitTime);
+        }
+
+        // Each explosion has its own copy of the prefab's clips, so the clip that the last explosion
+        // played is moved into slot 0 first.
+        int posledni = System.Array.IndexOf(explodeSounds, posledniZvuk);
+        if (posledni > 0)
+        {
+            explodeSounds[posledni] = explodeSounds[0];
+            explodeSounds[0] = posledniZvuk;
         }
 
         // The lower bound of 1 skips the clip in slot 0, which holds the last clip played, so the
@@ -31,6 +41,7 @@ public class explosionForce : MonoBehaviour
         // Moves the clip just played into slot 0, which excludes it from the next pick.
         explodeSounds[index] = explodeSounds[0];
         explodeSounds[0] = myaudio.clip;
+        posledniZvuk = myaudio.clip;
 
         explosionPos = transform.position;
         colliders = Physics.OverlapSphere(explosionPos, radius);

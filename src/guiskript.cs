@@ -96,11 +96,10 @@ public class guiskript : MonoBehaviour
         // level.
         float TotalXP = PlayerPrefs.GetFloat("xp");
 
-        string s1 = TotalXP.ToString();
+        string s1 = ((int)(TotalXP / 1000)).ToString();
 
-        // The level label is the first digit of the total, so it is right only between 1000 and
-        // 9999; 3450 shows "3 LVL".
-        xpLevel.text = s1[0] + " LVL";
+        // The level label is the number of whole thousands; 3450 shows "3 LVL", 450 "0 LVL".
+        xpLevel.text = s1 + " LVL";
 
         // levelUP alternates between 0 and 1 at each thousand, so each level-up fires once while
         // the saved flag matches the expected parity.
@@ -170,11 +169,11 @@ public class guiskript : MonoBehaviour
         {
             floor = 8;
         }
-        else
+        else if (floor >= 1 && floor < 2)
         {
-            // Below 2000 the floor is 1, so a total under 1000 gives a negative value.
             floor = 1;
         }
+        // Under 1000 the floor stays 0, so the bar shows the way into the first thousand.
 
         // Fraction into the current level, for example 3.45 - 3 = 0.45.
         TotalXP = TotalXP - floor;
@@ -334,6 +333,8 @@ public class guiskript : MonoBehaviour
 
     public void toMainMenu()
     {
+        // The time scale outlives the scene, so a pause or the death screen would freeze the next one.
+        Time.timeScale = 1;
         Application.LoadLevel("mainMenu");
     }
 
@@ -374,6 +375,7 @@ public class guiskript : MonoBehaviour
 
     public void Restart()
     {
+        Time.timeScale = 1;
         Application.LoadLevel(Application.loadedLevel);
 
     }

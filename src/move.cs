@@ -152,11 +152,12 @@ public class move : MonoBehaviour {
     }
 
     /// <summary>
-    /// Hard end of the slow motion, scheduled with the start; it restores time scale and the main
-    /// camera whatever state the toggle is in.
+    /// Hard end of the slow motion, scheduled with the start; it restores time scale, the main
+    /// camera and the crosshair whatever state the toggle is in.
     /// </summary>
     private void kameraKonec() {
         Time.timeScale = 1f;
+        if (CrosHairBool) { CrosHair.enabled = true; }
         CancelInvoke("kameraNum");
         KameraZapnuta = false;
         HlavniKamera.enabled = true;
@@ -395,11 +396,11 @@ public class move : MonoBehaviour {
                     odrazFloat = Random.RandomRange(10, 50);
                     if (Random.RandomRange(0, 2) == 0) { odrazFloat *= -1; }
                     counter--;
-                    // Gives more time before the star falls, 0.3 becoming 0.45; any cas under 0.6
-                    // takes this first branch.
-                    if (cas < 0.6f) { cas *= 1.5f; }
+                    // Gives more time before the star falls, less the nearer it is to falling: 0.5
+                    // becomes 0.75, 0.3 becomes 0.39 and 0.1 becomes 0.11.
+                    if (cas < 0.2f) { cas *= 1.1f; }
                     else if (cas < 0.4f) { cas *= 1.3f; }
-                    else if (cas < 0.2f) { cas *= 1.1f; }
+                    else if (cas < 0.6f) { cas *= 1.5f; }
                     // Negative speed sends the star back along the camera forward, which reads as
                     // a rebound.
                     speed *= -1;

@@ -248,6 +248,12 @@ public class JobTests
         bar.Stop();
         s.Gui.XPBarCheck();
         Assert.False(bar.isPlaying);
+
+        // A beginner under 1000 is at level 0, part way into the first thousand.
+        PlayerPrefs.SetFloat("xp", 450f);
+        s.Gui.XPBarCheck();
+        Assert.Equal("0 LVL", s.Gui.xpLevel.text);
+        Assert.Equal(0.45f, s.Gui.xpBar.value);
     }
 
     [Fact]
@@ -310,13 +316,21 @@ public class JobTests
     [Fact]
     public void Job16_SceneFlow()
     {
+        // Restart from the death screen and the main menu from the pause panel run at full speed.
         Scena s = new Scena("2_Bridge");
+        Engine.Step(0.1f);
+        s.Gui.dead();
         s.Gui.Restart();
         Assert.Equal("2_Bridge", SceneManager.GetActiveScene().name);
         Assert.False(s.Gui);
+        Assert.Equal(1f, Time.timeScale);
 
-        new Scena().Gui.toMainMenu();
+        s = new Scena();
+        Engine.Step(0.1f);
+        s.Gui.pauseGame();
+        s.Gui.toMainMenu();
         Assert.Equal("mainMenu", SceneManager.GetActiveScene().name);
+        Assert.Equal(1f, Time.timeScale);
 
         new Scena("mainMenu").Gui.kampan();
         Engine.Step(0.1f);
