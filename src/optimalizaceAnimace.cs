@@ -5,8 +5,8 @@ using UnityEngine;
 /// second.
 /// </summary>
 public class optimalizaceAnimace : MonoBehaviour {
-    private Animator aa;
-    private Animation a;
+    private Animator animator;
+    private Animation animace;
     private Transform Player;
     private float Distance;
     public Transform child; // pro optimalizaci deti v objektu, to je ale primo transform ne animator
@@ -15,8 +15,8 @@ public class optimalizaceAnimace : MonoBehaviour {
     public float DistanceMax = 50;
 
     void Start () {
-        aa = GetComponent<Animator>();
-        a = GetComponent<Animation>();
+        animator = GetComponent<Animator>();
+        animace = GetComponent<Animation>();
         Player = GameObject.FindGameObjectWithTag("Player").transform;
         InvokeRepeating("Check", 1f, 1f);   //po 1s repeat optimalizace
     }
@@ -25,10 +25,10 @@ public class optimalizaceAnimace : MonoBehaviour {
         Distance = Vector3.Distance(transform.position, Player.transform.position);
         // Uses the legacy Animation if present, else the Animator; one of the two must exist.
         if (Distance < DistanceMax) {
-            if (a != null) {
-                a.enabled = true;
+            if (animace != null) {
+                animace.enabled = true;
             } else {
-                aa.enabled = true;
+                animator.enabled = true;
             }     
             // Child itself and its direct children must each carry an Animator; deeper children
             // are not touched.
@@ -40,11 +40,11 @@ public class optimalizaceAnimace : MonoBehaviour {
             }           
         }
         else {
-            if (a != null) {
-                a.enabled = false;
+            if (animace != null) {
+                animace.enabled = false;
             }
             else {
-                aa.enabled = false;
+                animator.enabled = false;
             }
             if (child != null) {
                 child.GetComponent<Animator>().enabled = false;
