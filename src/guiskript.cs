@@ -28,7 +28,7 @@ public class guiskript : MonoBehaviour
     public Slider xpBar;
     public Text xpLevel;
     private int levelUP;
-    private bool on;
+    private bool bloomOff;
     private bool aktivni;
     public GameObject attack;
     public bool pauza;
@@ -83,7 +83,7 @@ public class guiskript : MonoBehaviour
         {
             CheckboxBloom.isOn = false;
             Bloom.enabled = false;
-            on = true;
+            bloomOff = true;
         }
 
         levelUP = PlayerPrefs.GetInt("levelUP");
@@ -206,18 +206,18 @@ public class guiskript : MonoBehaviour
 
     public void BloomOnOff()
     {
-        // on is true while bloom is off, so each click turns it the other way.
-        if (on)
+        // Each click turns bloom the other way.
+        if (bloomOff)
         {
             PlayerPrefs.SetInt("Bloom", 1);
             Bloom.enabled = true;
-            on = false;
+            bloomOff = false;
         }
         else
         {
             Bloom.enabled = false;
             PlayerPrefs.SetInt("Bloom", 0);
-            on = true;
+            bloomOff = true;
         }
     }
 
