@@ -96,10 +96,8 @@ public class guiskript : MonoBehaviour
         // level.
         float TotalXP = PlayerPrefs.GetFloat("xp");
 
-        string s1 = ((int)(TotalXP / 1000)).ToString();
-
         // The level label is the number of whole thousands; 3450 shows "3 LVL", 450 "0 LVL".
-        xpLevel.text = s1 + " LVL";
+        xpLevel.text = (int)(TotalXP / 1000) + " LVL";
 
         // levelUP alternates between 0 and 1 at each thousand, so each level-up fires once while
         // the saved flag matches the expected parity.
