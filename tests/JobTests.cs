@@ -9,11 +9,11 @@ using Xunit;
 // each builds a fresh scene.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test for each job of shared/jobs.md, started as the engine or a button starts it.</summary>
+/// <summary>One test for each job of the game, started as the engine or a button starts it.</summary>
 public class JobTests
 {
     [Fact]
-    public void Job01_BackgroundMusic()
+    public void BackgroundMusic()
     {
         Scena s = new Scena();
         Engine.Step(0.1f);
@@ -23,7 +23,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_RandomSound()
+    public void RandomSound()
     {
         new Scena();
         nahodnejZvuk zvuk = Scena.Add<nahodnejZvuk>("Zvuk");
@@ -35,7 +35,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_StaticBatching()
+    public void StaticBatching()
     {
         new Scena();
         StaticBatching own = Scena.Add<StaticBatching>("Hrad");
@@ -51,7 +51,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_HintSign()
+    public void HintSign()
     {
         Scena s = new Scena();
         SkriptNaText sign = Scena.Add<SkriptNaText>("Cedule");
@@ -64,7 +64,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_Lever()
+    public void Lever()
     {
         Scena s = new Scena();
         skriptNaPaky gate = s.Paka(2);
@@ -88,7 +88,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_Trap()
+    public void Trap()
     {
         Scena s = new Scena();
         past trap = s.Past();
@@ -109,7 +109,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_HeroDeath()
+    public void HeroDeath()
     {
         Scena s = new Scena();
         Engine.Step(0.1f);
@@ -124,7 +124,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_TutorialTrigger()
+    public void TutorialTrigger()
     {
         Scena s = new Scena();
         TutorialTriggers trigger = s.Tutorial();
@@ -139,7 +139,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_PillarPuzzle()
+    public void PillarPuzzle()
     {
         Scena s = new Scena();
         hadanka puzzle = s.Hadanka();
@@ -161,7 +161,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_Explosion()
+    public void Explosion()
     {
         Scena s = new Scena();
         Engine.Step(0.1f);
@@ -183,7 +183,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_AnimationCulling()
+    public void AnimationCulling()
     {
         Scena s = new Scena();
         optimalizaceAnimace animated = s.Animace();
@@ -204,7 +204,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_GuiStartUp()
+    public void GuiStartUp()
     {
         Scena s = new Scena();
         PlayerPrefs.SetFloat("Music", 0.3f);
@@ -231,7 +231,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_XpBarAndLevelUp()
+    public void XpBarAndLevelUp()
     {
         Scena s = new Scena();
         PlayerPrefs.SetFloat("xp", 3450f);
@@ -257,7 +257,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_Settings()
+    public void Settings()
     {
         Scena s = new Scena();
         Engine.Step(0.1f);
@@ -291,7 +291,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_Pause()
+    public void Pause()
     {
         Scena s = new Scena();
         Scena.Kroky(3.2f);
@@ -314,7 +314,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_SceneFlow()
+    public void SceneFlow()
     {
         // Restart from the death screen and the main menu from the pause panel run at full speed.
         Scena s = new Scena("2_Bridge");
@@ -347,7 +347,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_PlayTimer()
+    public void PlayTimer()
     {
         Scena s = new Scena();
         Scena.Kroky(3.5f);
@@ -358,7 +358,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_Arrow()
+    public void Arrow()
     {
         Scena s = new Scena();
         s.Kamera.transform.eulerAngles = new Vector3(0f, 90f, 0f);
@@ -382,7 +382,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job19_ThrowingStar()
+    public void ThrowingStar()
     {
         Scena s = new Scena();
         s.Kamera.transform.eulerAngles = new Vector3(0f, 90f, 0f);
@@ -405,7 +405,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job20_SlowMotionCamera()
+    public void SlowMotionCamera()
     {
         Scena s = new Scena();
         PlayerPrefs.SetInt("Bloom", 1);
@@ -431,7 +431,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job21_CinematicTrigger()
+    public void CinematicTrigger()
     {
         Scena s = new Scena();
         CinematicCameraScript ahead = s.Cinematic(new Vector3(0f, 1f, 25f));
